@@ -60,10 +60,10 @@ namespace WitchTravel3.MapDesign
       private void ListEventSet(int startIndex, ListBox lb)
       {
          // The field index is a fixed start offset plus the list position, so each list must match
-         // the order of public static fields in ImageResource; a SelectedIndex of -1 would fetch
-         // the field before the range.
+         // the order of the public static image fields in ImageResource (its constants left out);
+         // a SelectedIndex of -1 would fetch the field before the range.
          var field =
-            typeof(ImageResource).GetFields(BindingFlags.Static | BindingFlags.Public)[startIndex + lb.SelectedIndex];
+            Array.FindAll(typeof(ImageResource).GetFields(BindingFlags.Static | BindingFlags.Public), f => !f.IsLiteral)[startIndex + lb.SelectedIndex];
          var imageData = field.GetValue(ImageResource.Title) as ImageResource;
 
          // The clip starts at the origin and spans the display size, so only that part of the
