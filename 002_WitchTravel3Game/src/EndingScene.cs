@@ -14,7 +14,7 @@ namespace WitchTravel3.Game
         internal EndingScene() : base()
         {
             // The ending music starts once, when the scene is created.
-            BGMPlayer.Instance.Play(BGMList.ending);
+            BGMPlayer.Instance.Play(BGMList.Ending);
             // 文章の初期化
             InitText();
         }
@@ -26,7 +26,7 @@ namespace WitchTravel3.Game
             this.text = new TextSprite();
             this.Children.Add(this.text);
             this.text.Offset = new Vector(10.0, 414.0);
-            this.text.FontSize = 13.0;
+            this.text.FontSize = 13;
             this.text.BackBrush = Brushes.Aqua;
             // 読み込み開始
             if (File.Exists(loadText))

@@ -12,7 +12,7 @@ namespace WitchTravel3.Game
         internal GameOverScene() : base()
         {
             // BGMの再生
-            BGMPlayer.Instance.Play(BGMList.stage_over);
+            BGMPlayer.Instance.Play(BGMList.GameOver);
             // The game over music starts in the constructor, so it plays once when the scene is
             // created rather than on each tick.
             this.Children.Add(new TextSprite()

@@ -14,7 +14,7 @@ namespace WitchTravel3.Game
 
         internal OpeningScene()
         {
-            Resource.BGMPlayer.Instance.Play(Resource.BGMList.OP);
+            Resource.BGMPlayer.Instance.Play(Resource.BGMList.Opening);
             InitOpeningText();
         }
 

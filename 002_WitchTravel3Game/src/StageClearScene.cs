@@ -20,7 +20,7 @@ namespace WitchTravel3.Game
         internal StageClearScene() : base()
         {
             // BGMの再生
-            BGMPlayer.Instance.Play(BGMList.stage_clear);
+            BGMPlayer.Instance.Play(BGMList.StageClear);
             this.Children.Add(new TextSprite()
             {
                 BackBrush = Brushes.Lime,

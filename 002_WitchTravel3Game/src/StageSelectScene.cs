@@ -28,7 +28,7 @@ namespace WitchTravel3.Game
 
         internal StageSelectScene()
         {
-            Resource.BGMPlayer.Instance.Play(Resource.BGMList.Select);
+            Resource.BGMPlayer.Instance.Play(Resource.BGMList.StageSelect);
             InitMenu();
         }
         

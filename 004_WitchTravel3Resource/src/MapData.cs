@@ -62,6 +62,10 @@ namespace WitchTravel3.Resource
         /// マップの大きさ(マップチップの数)と、マップチップ一つの大きさ(ピクセル)
         /// </summary>
         public int Width, Height, TileWidth, TileHeight;
+        /// <summary>
+        /// 読み込んだエリアの番号
+        /// </summary>
+        public int Area;
         public BGMList BGM;
         /// <summary>
         /// [x, y]のマップチップの番号。0はなし、nはMapChip(n-1)。壁は当たり判定あり
@@ -84,6 +88,7 @@ namespace WitchTravel3.Resource
             if (!File.Exists(path)) return false;
 
             XElement map = XDocument.Load(path).Root;
+            Area = area;
             Width = (int)map.Attribute("width");
             Height = (int)map.Attribute("height");
             TileWidth = (int)map.Attribute("tilewidth");

@@ -193,7 +193,8 @@ namespace WitchTravel3.Resource
         BossBattle1,
         BossBattle2,
         BossBattle3,
-        FinalBattle
+        FinalBattle,
+        MessageEvent
     }
 
     /// <summary>
