@@ -51,26 +51,20 @@ namespace WitchTravel3.Tests
             Assert.False(config.UseBGMPlayer);
         }
 
-        [Theory]
-        [InlineData(DisplaySize.Small, 1.0)]
-        [InlineData(DisplaySize.Medium, 1.5)]
-        [InlineData(DisplaySize.Big, 2.0)]
-        public void DisplaySizePercentForEachChoice(DisplaySize size, double percent)
+        [Fact]
+        public void EachChoiceGivesItsNumber()
         {
             var config = ConfigData.Instance;
-            config.DisplaySize = size;
-            Assert.Equal(percent, config.DisplaySizePercent);
-            config.Reset();
-        }
-
-        [Theory]
-        [InlineData(FPSCount.FPS30, 30)]
-        [InlineData(FPSCount.FPS60, 60)]
-        public void FPSNumberForEachChoice(FPSCount fps, int number)
-        {
-            var config = ConfigData.Instance;
-            config.Fps = fps;
-            Assert.Equal(number, config.FPSNumber);
+            foreach (var (size, percent) in new[] { (DisplaySize.Small, 1.0), (DisplaySize.Medium, 1.5), (DisplaySize.Big, 2.0) })
+            {
+                config.DisplaySize = size;
+                Assert.Equal(percent, config.DisplaySizePercent);
+            }
+            foreach (var (fps, number) in new[] { (FPSCount.FPS30, 30), (FPSCount.FPS60, 60) })
+            {
+                config.Fps = fps;
+                Assert.Equal(number, config.FPSNumber);
+            }
             config.Reset();
         }
     }
