@@ -120,12 +120,16 @@ namespace WitchTravel3.Game
             Children.Add(status);
         }
 
+        private static readonly Dictionary<string, ImageResource> images = new Dictionary<string, ImageResource>();
+
         /// <summary>
-        /// 「Enemy」+番号のように、フィールド名から画像を探す
+        /// 「Enemy」+番号のように、フィールド名から画像を探す。探すのは名前ごとに一度だけ
         /// </summary>
         private static ImageResource ObjectImage(string name, int number)
         {
-            return (ImageResource)typeof(ImageResource).GetField(name + number).GetValue(null);
+            var key = name + number;
+            if (!images.ContainsKey(key)) images.Add(key, (ImageResource)typeof(ImageResource).GetField(key).GetValue(null));
+            return images[key];
         }
 
         private static Rect ObjectRect<T>(string name, MapObject<T> obj) where T : struct
