@@ -154,6 +154,11 @@ namespace WitchTravel3.Game
 
         private static Point Center(Rect rect) => new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
 
+        /// <summary>
+        /// 中心がcenterに来るように画像を置く左上の位置
+        /// </summary>
+        private static Point CenteredAt(Point center, ImageResource image) => new Point(center.X - image.ShowWitdh / 2.0, center.Y - image.ShowHeight / 2.0);
+
         private Rect PlayerRect => new Rect((Point)player.Point, ImageResource.Player.ShowSize);
 
         private Rect AreaRect => new Rect(0, 0, map.Width * map.TileWidth, map.Height * map.TileHeight);
@@ -202,8 +207,7 @@ namespace WitchTravel3.Game
                 dc.Pop();
             }
             foreach (var shot in ShotState.PlayerList.Concat(ShotState.EnemyList)) DrawImage(dc, shot.Image, (Point)shot.Point);
-            var size = ImageResource.Explosion.ShowSize;
-            foreach (var bomb in BombState.List) DrawImage(dc, ImageResource.Explosion, new Point(bomb.Center.X - size.Width / 2, bomb.Center.Y - size.Height / 2));
+            foreach (var bomb in BombState.List) DrawImage(dc, ImageResource.Explosion, CenteredAt(bomb.Center, ImageResource.Explosion));
         }
 
         private void RenderLife(DrawingContext dc)
@@ -308,7 +312,7 @@ namespace WitchTravel3.Game
             ShotState.PlayerList.Add(new ShotState()
             {
                 Image = image,
-                Point = (Vector)Center(PlayerRect) - new Vector(image.ShowWitdh / 2.0, image.ShowHeight / 2.0),
+                Point = (Vector)CenteredAt(Center(PlayerRect), image),
                 Speed = new Vector(sign * Const.ShotSpeed, 0)
             });
         }
@@ -360,7 +364,7 @@ namespace WitchTravel3.Game
                 ShotState.EnemyList.Add(new ShotState()
                 {
                     Image = image,
-                    Point = (Vector)Center(enemy.Rect) - new Vector(image.ShowWitdh / 2.0, image.ShowHeight / 2.0),
+                    Point = (Vector)CenteredAt(Center(enemy.Rect), image),
                     Speed = way * Const.EnemyShotSpeed
                 });
             }
