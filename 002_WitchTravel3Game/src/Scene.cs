@@ -87,9 +87,10 @@ namespace WitchTravel3.Game
             // directory.
             using (var output = new FileStream(screenShotName, FileMode.Create))
             {
-                // The bitmap uses base size at 96 dpi, so the capture always has the unscaled size
-                // whatever the window scale.
-                var bmp = new RenderTargetBitmap(Program.WindowWidth, Program.WindowHeight, 96, 96, PixelFormats.Default);
+                // The scene renders with its own scale transform, so the bitmap takes the window's
+                // scaled size to hold the whole scene.
+                var sizePercent = Config.ConfigData.Instance.DisplaySizePercent;
+                var bmp = new RenderTargetBitmap((int)(Program.WindowWidth * sizePercent), (int)(Program.WindowHeight * sizePercent), 96, 96, PixelFormats.Default);
                 var pe = new PngBitmapEncoder();
                 bmp.Render(this);
                 pe.Frames.Add(BitmapFrame.Create(bmp));
