@@ -157,7 +157,7 @@ namespace WitchTravel3.Game
         /// <summary>
         /// 中心がcenterに来るように画像を置く左上の位置
         /// </summary>
-        private static Point CenteredAt(Point center, ImageResource image) => new Point(center.X - image.ShowWitdh / 2.0, center.Y - image.ShowHeight / 2.0);
+        private static Point CenteredAt(Point center, ImageResource image) => new Point(center.X - image.ShowWidth / 2.0, center.Y - image.ShowHeight / 2.0);
 
         private Rect PlayerRect => new Rect((Point)player.Point, ImageResource.Player.ShowSize);
 

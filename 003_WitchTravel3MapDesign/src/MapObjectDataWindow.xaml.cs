@@ -82,7 +82,7 @@ namespace WitchTravel3.MapDesign
             dc.Pop();
          }
 
-         this.ImageWidth.Text = imageData.ShowWitdh.ToString();
+         this.ImageWidth.Text = imageData.ShowWidth.ToString();
          this.ImageHeight.Text = imageData.ShowHeight.ToString();
       }
       

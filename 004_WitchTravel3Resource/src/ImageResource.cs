@@ -28,14 +28,14 @@ namespace WitchTravel3.Resource
         /// <summary>
         /// Display size in pixels, used by ShowSize. It can differ from the pixel size of the file.
         /// </summary>
-        public readonly int ShowWitdh, ShowHeight;
+        public readonly int ShowWidth, ShowHeight;
         /// <summary>
         /// A missing file makes FileStream throw here. Because the fields are static, that surfaces
         /// as a type initializer failure the first time ImageResource is used.
         /// </summary>
         private ImageResource(string name, int width, int height)
         {
-            ShowWitdh = width;
+            ShowWidth = width;
             ShowHeight = height;
 
             Image = LoadImageCheck(name);
@@ -78,7 +78,7 @@ namespace WitchTravel3.Resource
         {
             get
             {
-                return new Size(ShowWitdh, ShowHeight);
+                return new Size(ShowWidth, ShowHeight);
             }
         }
         
@@ -280,7 +280,7 @@ namespace WitchTravel3.Resource
             /// executable's folder.
             /// </summary>
             private const string root = "リソース/画像/";
-            private const string extenstion = ".png";
+            private const string extension = ".png";
             private const string mapObject = "map_object/";
             private const string item = "item/";
             private const string shot = "shot/";
@@ -291,22 +291,22 @@ namespace WitchTravel3.Resource
             /// </summary>
             public static ImageResource LoadImage(string name, int width, int height)
             {
-                return new ImageResource(root + name + extenstion, width, height);
+                return new ImageResource(root + name + extension, width, height);
             }
 
             public static ImageResource LoadMapObjectImage(string name, int width, int height)
             {
-                return new ImageResource(root + mapObject + name + extenstion, width, height);
+                return new ImageResource(root + mapObject + name + extension, width, height);
             }
 
             public static ImageResource LoadItemImage(string name, int width, int height)
             {
-                return new ImageResource(root + item + name + extenstion, width, height);
+                return new ImageResource(root + item + name + extension, width, height);
             }
 
             public static ImageResource LoadShotImage(string name, int width, int height)
             {
-                return new ImageResource(root + shot + name + extenstion, width, height);
+                return new ImageResource(root + shot + name + extension, width, height);
             }
 
             /// <summary>
@@ -316,7 +316,7 @@ namespace WitchTravel3.Resource
             /// </summary>
             public static ImageResource LoadMapChipImage(string name, int width, int height)
             {
-                string path = root + mapChip + name + extenstion;
+                string path = root + mapChip + name + extension;
 
                 if (File.Exists(path)) return new ImageResource(path, width, height);
                 else return null;
