@@ -42,19 +42,19 @@ namespace WitchTravel3.MapDesign
       private void MapObjectListEventSet()
       {
          this.EnemyList.SelectionChanged +=
-            (sender, e) => this.ListEventSet(48, this.EnemyList);
+            (sender, e) => this.ListEventSet(ImageResource.EnemyImageNo, this.EnemyList);
       }
 
       private void ItemListEventSet()
       {
          this.ItemList.SelectionChanged +=
-            (sender, e) => this.ListEventSet(120, this.ItemList);
+            (sender, e) => this.ListEventSet(ImageResource.ItemImageNo, this.ItemList);
       }
 
       private void TrapListEventSet()
       {
          this.TrapList.SelectionChanged +=
-            (sender, e) => this.ListEventSet(104, this.TrapList);
+            (sender, e) => this.ListEventSet(ImageResource.TrapImageNo, this.TrapList);
       }
 
       private void ListEventSet(int startIndex, ListBox lb)
@@ -64,7 +64,7 @@ namespace WitchTravel3.MapDesign
          // a SelectedIndex of -1 would fetch the field before the range.
          var field =
             Array.FindAll(typeof(ImageResource).GetFields(BindingFlags.Static | BindingFlags.Public), f => !f.IsLiteral)[startIndex + lb.SelectedIndex];
-         var imageData = field.GetValue(ImageResource.Title) as ImageResource;
+         var imageData = field.GetValue(null) as ImageResource;
 
          // The clip starts at the origin and spans the display size, so only that part of the
          // sprite is drawn.
@@ -105,7 +105,7 @@ namespace WitchTravel3.MapDesign
                
             text += i + "番　";
             // Throws if an enum name has no entry in the dictionary.
-            text += (dict[(TEnum)Enum.Parse(type, names[i])] as NameAttribute).Name;
+            text += dict[(TEnum)Enum.Parse(type, names[i])].Name;
 
             lb.Items.Add(text);
          }

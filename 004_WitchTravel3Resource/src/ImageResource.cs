@@ -13,9 +13,9 @@ namespace WitchTravel3.Resource
     public sealed class ImageResource
     {
         /// <summary>
-        /// Enemy, trap and item image counts are kept here as constants. They are separate from the
-        /// number of static fields declared below, so adding a sprite means updating the matching
-        /// constant as well.
+        /// Positions of the first enemy, trap and item image among the static image fields below,
+        /// as the map data window counts them. Adding a sprite before one of them means updating
+        /// the matching constant as well.
         /// </summary>
         public const int EnemyImageNo = 48;
         public const int TrapImageNo = 104;
