@@ -87,7 +87,7 @@ namespace WitchTravel3.Game
         protected override void TimerEvent()
         {
             MenuSelectUpDown();
-            OkeyKeyPress();
+            OkayKeyPress();
             CancelKeyPress();
         }
 
@@ -117,7 +117,7 @@ namespace WitchTravel3.Game
             ChangeMenuColor();
         }
 
-        private void OkeyKeyPress()
+        private void OkayKeyPress()
         {
             if (WPFKeyState.UseKeyList[UseKey.OkayKey].KeyPressEvent() == KeyPressState.StartPress)
             {
