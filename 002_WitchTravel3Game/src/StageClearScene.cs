@@ -49,7 +49,7 @@ namespace WitchTravel3.Game
                 // クリアしたステージをFlagsに反映させ、セーブをする
                 StateInit();
                 // 最終ステージなら
-                if (StageSelectScene.NowSelectNum == 11)
+                if (StageSelectScene.NowSelectNum == (int)StageFlag.Last4)
                 {
                     // エンディングシーンに移行
                     Display.Instance.Scene = new EndingScene();
