@@ -60,17 +60,16 @@ namespace WitchTravel3.Game
 
         private void ShowLogo()
         {
-            var tmpPanel = panel;
             if (!isCopyrightShow)
             {
                 // At 0.02 per frame, each fade takes about 50 frames; floating-point steps may add
                 // one more.
-                if (tmpPanel.Opacity < 1) tmpPanel.Opacity += 0.02;
+                if (panel.Opacity < 1) panel.Opacity += 0.02;
                 else isCopyrightShow = true;
             }
             else
             {
-                if (tmpPanel.Opacity > 0) tmpPanel.Opacity -= 0.02;
+                if (panel.Opacity > 0) panel.Opacity -= 0.02;
                 else NextScene();
             }
         }

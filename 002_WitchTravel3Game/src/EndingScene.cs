@@ -42,7 +42,7 @@ namespace WitchTravel3.Game
             // Okayキーを押したらスキップ
             Skip();
             // 文章をスクロールさせ、止まったらフェードアウト
-            ShowLogo();
+            ScrollText();
         }
 
         // スキップのための処理
@@ -56,9 +56,8 @@ namespace WitchTravel3.Game
         }
 
         // 文章をスクロールさせ、止まったらフェードアウト
-        private void ShowLogo()
+        private void ScrollText()
         {
-            TextSprite text = this.text;
             // 文章を上へスクロール
             if (text.Y > 100)
                 text.Y -= 1;

@@ -40,7 +40,7 @@ namespace WitchTravel3.Game
         protected override void TimerEvent()
         {
             Skip();
-            ShowLogo();
+            ScrollText();
         }
 
         /// <summary>
@@ -57,16 +57,15 @@ namespace WitchTravel3.Game
         /// <summary>
         /// 文字をスクロールしたり、徐々に薄くしたりする
         /// </summary>
-        private void ShowLogo()
+        private void ScrollText()
         {
-            var tmpText = text;
-            if (tmpText.Y > 100)
+            if (text.Y > 100)
             {
-                tmpText.Y -= 1;
+                text.Y -= 1;
             }
             else
             {
-                if (tmpText.Opacity > 0) tmpText.Opacity -= 0.02;
+                if (text.Opacity > 0) text.Opacity -= 0.02;
                 else NextScene();
             }
         }

@@ -40,7 +40,7 @@ namespace WitchTravel3.Game
         protected override void TimerEvent()
         {
             Skip();
-            ShowLogo();
+            ScrollText();
         }
 
         private void Skip()
@@ -51,19 +51,18 @@ namespace WitchTravel3.Game
             }
         }
 
-        private void ShowLogo()
+        private void ScrollText()
         {
-            var tmpText = text;
             // The scroll moves 1 unit per frame, so about 314 frames pass before the fade begins
             // at Y 100.
-            if (tmpText.Y > 100)
+            if (text.Y > 100)
             {
-                tmpText.Y -= 1;
+                text.Y -= 1;
             }
             else
             {
                 // A skip during the fade and the fade ending are the two ways to leave this scene.
-                if (tmpText.Opacity > 0) tmpText.Opacity -= 0.02;
+                if (text.Opacity > 0) text.Opacity -= 0.02;
                 else NextScene();
             }
         }
