@@ -28,21 +28,21 @@ namespace WitchTravel3.Game
             panel.Children.Add(new TextSprite()
             {
                 Text = Program.Name,
-                BackBrush = Brushes.Aqua,
+                TextBrush = Brushes.Aqua,
                 FontSize= 20,
                 Offset = new Vector(100, 100)
             });
             panel.Children.Add(new TextSprite()
             {
                 Text = Program.Version,
-                BackBrush = Brushes.Aqua,
+                TextBrush = Brushes.Aqua,
                 FontSize = 20,
                 Offset = new Vector(100, 150)
             });
             panel.Children.Add(new TextSprite()
             {
                 Text = Program.Author,
-                BackBrush = Brushes.Aqua,
+                TextBrush = Brushes.Aqua,
                 FontSize = 20,
                 Offset = new Vector(100, 240)
             });

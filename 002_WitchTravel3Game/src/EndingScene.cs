@@ -27,7 +27,7 @@ namespace WitchTravel3.Game
             this.Children.Add(this.text);
             this.text.Offset = new Vector(10.0, 414.0);
             this.text.FontSize = 13;
-            this.text.BackBrush = Brushes.Aqua;
+            this.text.TextBrush = Brushes.Aqua;
             // 読み込み開始
             if (File.Exists(loadText))
             {

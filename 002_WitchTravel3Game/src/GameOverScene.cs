@@ -17,7 +17,7 @@ namespace WitchTravel3.Game
             // created rather than on each tick.
             this.Children.Add(new TextSprite()
             {
-                BackBrush = Brushes.Lime,
+                TextBrush = Brushes.Lime,
                 FontSize = 20,
                 Text = "ゲームオーバー",
                 X = 100,

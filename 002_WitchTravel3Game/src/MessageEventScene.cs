@@ -27,7 +27,7 @@ namespace WitchTravel3.Game
             Children.Add(text);
             text.Offset = new Vector(10, Program.WindowHeight + 2);
             text.FontSize = 13;
-            text.BackBrush = Brushes.Aqua;
+            text.TextBrush = Brushes.Aqua;
             if (File.Exists(loadText))
             {
                 text.Text = File.ReadAllText(loadText);

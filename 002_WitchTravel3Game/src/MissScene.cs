@@ -15,7 +15,7 @@ namespace WitchTravel3.Game
         {
             this.Children.Add(new TextSprite()
             {
-                BackBrush = Brushes.Lime,
+                TextBrush = Brushes.Lime,
                 FontSize = 20,
                 Text = "ミス",
                 X = 200,

@@ -28,7 +28,7 @@ namespace WitchTravel3.Game
             // The text starts just below the bottom edge and scrolls up into view.
             text.Offset = new Vector(10, Program.WindowHeight + 2);
             text.FontSize = 13;
-            text.BackBrush = Brushes.Aqua;
+            text.TextBrush = Brushes.Aqua;
             if (File.Exists(loadText))
             {
                 // When the file is missing the text stays null, so nothing is drawn and the scene

@@ -23,7 +23,7 @@ namespace WitchTravel3.Game
             BGMPlayer.Instance.Play(BGMList.StageClear);
             this.Children.Add(new TextSprite()
             {
-                BackBrush = Brushes.Lime,
+                TextBrush = Brushes.Lime,
                 FontSize = 20,
                 Text = "ステージクリア",
                 X = 100,

@@ -76,7 +76,7 @@ namespace WitchTravel3.Game
         private readonly Layer objectLayer = new Layer();
         private readonly Layer lifeLayer = new Layer();
         private readonly BitmapSprite playerSprite = new BitmapSprite() { Resource = ImageResource.Player };
-        private readonly TextSprite status = new TextSprite() { FontSize = 15, BackBrush = Brushes.White, Offset = new Vector(130, 2) };
+        private readonly TextSprite status = new TextSprite() { FontSize = 15, TextBrush = Brushes.White, Offset = new Vector(130, 2) };
         private readonly List<Enemy> enemies;
         private readonly List<MapObject<ItemList>> items;
         private readonly List<MapObject<TrapList>> traps;

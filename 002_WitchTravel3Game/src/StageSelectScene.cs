@@ -55,7 +55,7 @@ namespace WitchTravel3.Game
                 var menuText = new MenuText()
                 {
                     Text = "???",
-                    BackBrush = Brushes.Aqua,
+                    TextBrush = Brushes.Aqua,
                     FontSize = 15,
                     Offset = new Vector(60, i * 22 + 24)
                 };
@@ -80,8 +80,8 @@ namespace WitchTravel3.Game
             // at the last cursor position.
             menu.SelectNum = NowSelectNum;
             menu.SelectChange<TextSprite>(
-                text => text.BackBrush = Brushes.LightCoral,
-                text => text.BackBrush = Brushes.Aqua);
+                text => text.TextBrush = Brushes.LightCoral,
+                text => text.TextBrush = Brushes.Aqua);
         }
 
         protected override void TimerEvent()

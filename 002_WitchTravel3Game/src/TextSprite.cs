@@ -59,16 +59,16 @@ namespace WitchTravel3.Game
             }
         }
 
-        private Brush backBrush;
+        private Brush textBrush;
         /// <summary>
         /// 文字の色
         /// </summary>
-        internal Brush BackBrush
+        internal Brush TextBrush
         {
-            get { return backBrush; }
+            get { return textBrush; }
             set
             {
-                backBrush = value;
+                textBrush = value;
                 ReDraw();
             }
         }
@@ -92,8 +92,7 @@ namespace WitchTravel3.Game
         private void TextRender(DrawingContext dc)
         {
             var culture = CultureInfo.CurrentCulture;
-            // The brush given is the fill colour of the text itself, not a background.
-            var formatText = new FormattedText(Text, culture, FlowDirection.LeftToRight, useFont, FontSize, BackBrush);
+            var formatText = new FormattedText(Text, culture, FlowDirection.LeftToRight, useFont, FontSize, TextBrush);
             dc.DrawText(formatText, new Point());
         }
     }

@@ -44,14 +44,14 @@ namespace WitchTravel3.Game
             {
                 Text = Program.Version,
                 FontSize = 15,
-                BackBrush = Brushes.LightBlue,
+                TextBrush = Brushes.LightBlue,
                 Offset = new Vector(20, 360)
             });
             Children.Add(new TextSprite()
             {
                 Text = Program.Author,
                 FontSize = 15,
-                BackBrush = Brushes.LightBlue,
+                TextBrush = Brushes.LightBlue,
                 Offset = new Vector(20, 380)
             });
         }
@@ -65,14 +65,14 @@ namespace WitchTravel3.Game
                 Text = Const.NewText,
                 Act = SelectNewGame,
                 FontSize = 18,
-                BackBrush = Brushes.Aqua
+                TextBrush = Brushes.Aqua
             });
             menu.Children.Add(new MenuText()
             {
                 Text = Const.LoadText,
                 Act = SelectLoadGame,
                 FontSize = 18,
-                BackBrush = Brushes.Aqua,
+                TextBrush = Brushes.Aqua,
                 Offset = new Vector(0, 100)
             });
             ChangeMenuColor();
@@ -81,8 +81,8 @@ namespace WitchTravel3.Game
         private void ChangeMenuColor()
         {
             menu.SelectChange<TextSprite>(
-                sprite => sprite.BackBrush = Brushes.LightCoral,
-                sprite => sprite.BackBrush = Brushes.Aqua);
+                sprite => sprite.TextBrush = Brushes.LightCoral,
+                sprite => sprite.TextBrush = Brushes.Aqua);
         }
 
         protected override void TimerEvent()
