@@ -32,19 +32,19 @@ namespace WitchTravel3.Config
         /// <summary>
         /// enumの値でのディスプレイ表示の%を返す
         /// </summary>
-        /// <param name="percent">設定値</param>
+        /// <param name="size">設定値</param>
         /// <returns>%の実数</returns>
-        internal static double GetDisplaySize(DisplaySize percent)
+        internal static double GetDisplaySize(DisplaySize size)
         {
-            if (!dict.ContainsKey(percent))
+            if (!dict.ContainsKey(size))
             {
                 Type t = typeof(DisplaySizeConverter);
                 // For DisplaySize.Big the name is GetBig, so each enum member needs a method named
                 // to match.
-                MethodInfo m = t.GetMethod("Get" + percent.ToString(), BindingFlags.Static | BindingFlags.NonPublic);
-                dict.Add(percent, (Func<double>)Delegate.CreateDelegate(typeof(Func<double>), null, m));
+                MethodInfo m = t.GetMethod("Get" + size.ToString(), BindingFlags.Static | BindingFlags.NonPublic);
+                dict.Add(size, (Func<double>)Delegate.CreateDelegate(typeof(Func<double>), null, m));
             }
-            return dict[percent]();
+            return dict[size]();
         }
     }
 

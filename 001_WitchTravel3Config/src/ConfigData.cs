@@ -96,22 +96,20 @@ namespace WitchTravel3.Config
 
         internal void Reset()
         {
-            {
-                this.UpKey = Key.Up;
-                this.DownKey = Key.Down;
-                this.RightKey = Key.Right;
-                this.LeftKey = Key.Left;
-                this.OkayKey = Key.Z;
-                this.CancelKey = Key.X;
-                this.PauseKey = Key.P;
-                this.ScreenShotKey = Key.Q;
+            this.UpKey = Key.Up;
+            this.DownKey = Key.Down;
+            this.RightKey = Key.Right;
+            this.LeftKey = Key.Left;
+            this.OkayKey = Key.Z;
+            this.CancelKey = Key.X;
+            this.PauseKey = Key.P;
+            this.ScreenShotKey = Key.Q;
 
-                this.DisplaySize = DisplaySize.Small;
-                this.Fps = FPSCount.FPS30;
+            this.DisplaySize = DisplaySize.Small;
+            this.Fps = FPSCount.FPS30;
 
-                this.UseAntiAlias = false;
-                this.UseBGMPlayer = false;
-            }
+            this.UseAntiAlias = false;
+            this.UseBGMPlayer = false;
         }
 
         internal void Save()
