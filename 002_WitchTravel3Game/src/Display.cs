@@ -49,7 +49,7 @@ namespace WitchTravel3.Game
 
         private HwndSource CreateHwndSource(IntPtr windowHandle, int width, int height) => new HwndSource(new HwndSourceParameters(null, width, height)
         {
-            ParentWindow = form.Handle,
+            ParentWindow = windowHandle,
             WindowStyle = 0x40000000 | 0x10000000    
         });
 
