@@ -5,7 +5,6 @@ using System.Windows.Media.Imaging;
 
 namespace WitchTravel3.Game
 {
-#pragma warning disable
     /// <summary>
     /// スプライトの塊単位。画面の移動に沿って変更する。
     /// </summary>
@@ -38,13 +37,13 @@ namespace WitchTravel3.Game
             var sizePercent = config.DisplaySizePercent;
             if (!config.UseAntiAlias)
             {
-                VisualBitmapScalingMode = System.Windows.Media.BitmapScalingMode.NearestNeighbor;
-                VisualEdgeMode = System.Windows.Media.EdgeMode.Aliased;
+                VisualBitmapScalingMode = BitmapScalingMode.NearestNeighbor;
+                VisualEdgeMode = EdgeMode.Aliased;
             }
-            VisualCacheMode = new System.Windows.Media.BitmapCache(1.0);
+            VisualCacheMode = new BitmapCache(1.0);
             // Scenes draw in base coordinates of 450 by 412 and are scaled here to match the
             // window size.
-            VisualTransform = new System.Windows.Media.ScaleTransform(sizePercent, sizePercent);
+            VisualTransform = new ScaleTransform(sizePercent, sizePercent);
         }
 
         /// <summary>
@@ -100,5 +99,4 @@ namespace WitchTravel3.Game
 
         internal static Scene CreateStartScene() => new CopyrightScene();
     }
-#pragma warning restore
 }
