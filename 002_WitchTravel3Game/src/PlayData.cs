@@ -62,10 +62,9 @@ namespace WitchTravel3.Game
             if (!this.canEnterList .ContainsKey( flag ))
             {
                 // フラグに応じたメソッドを登録する
-                string tmp = "CanEnter" + flag.ToString();
                 // The method is found by the name "CanEnter" plus the enum name, so every
                 // StageFlag value needs a matching private method, or CreateDelegate throws.
-                Delegate check = Delegate.CreateDelegate(typeof(Func<bool>), this, tmp);
+                Delegate check = Delegate.CreateDelegate(typeof(Func<bool>), this, "CanEnter" + flag.ToString());
                 canEnterList.Add(flag, (Func<bool>)check);
             }
 
@@ -77,9 +76,8 @@ namespace WitchTravel3.Game
         // 2周目ステージに入れるか
         private bool CanEnterSecondStage()
         {
-            Dictionary<StageFlag, bool> flags = Flags;
             // The second round opens only when all three first-round stages are cleared.
-            return flags[StageFlag.Sewer] && flags[StageFlag.Cemetery] && flags[StageFlag.Burning];
+            return Flags[StageFlag.Sewer] && Flags[StageFlag.Cemetery] && Flags[StageFlag.Burning];
         }
 
         // 指定したステージ
@@ -94,9 +92,8 @@ namespace WitchTravel3.Game
         // ラストステージ1に入れるか
         private bool CanEnterLast1()
         {
-            Dictionary<StageFlag, bool> flags = Flags;
             // Last1 needs all five second-round stages to be cleared.
-            return flags[StageFlag.Girl] && flags[StageFlag.Cave] && flags[StageFlag.Air] && flags[StageFlag.Forest] && flags[StageFlag.Factory];
+            return Flags[StageFlag.Girl] && Flags[StageFlag.Cave] && Flags[StageFlag.Air] && Flags[StageFlag.Forest] && Flags[StageFlag.Factory];
         }
         private bool CanEnterLast2() { return Flags[StageFlag.Last1]; } // ラストステージ2に入れるか
         private bool CanEnterLast3() { return Flags[StageFlag.Last2]; } // ラストステージ3に入れるか
