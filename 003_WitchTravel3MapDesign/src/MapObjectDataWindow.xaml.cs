@@ -16,15 +16,15 @@ namespace WitchTravel3.MapDesign
       internal MapObjectDataWindow()
       {
          InitializeComponent();
-         this.MapObjectListInit();
+         this.EnemyListInit();
          this.ItemListInit();
          this.TrapListInit();
-         this.MapObjectListEventSet();
+         this.EnemyListEventSet();
          this.ItemListEventSet();
          this.TrapListEventSet();
       }
 
-      private void MapObjectListInit()
+      private void EnemyListInit()
       {
          this.ListInit(EnemyDataAttribute.Dict, this.EnemyList);
       }
@@ -39,7 +39,7 @@ namespace WitchTravel3.MapDesign
          this.ListInit(TrapNameAttribute.Dict, this.TrapList);
       }
 
-      private void MapObjectListEventSet()
+      private void EnemyListEventSet()
       {
          this.EnemyList.SelectionChanged +=
             (sender, e) => this.ListEventSet(ImageResource.EnemyImageNo, this.EnemyList);
