@@ -65,6 +65,11 @@ namespace WitchTravel3.Game
             return newTimer;
         }
 
+        /// <summary>
+        /// 設定の倍率で拡大した画面の大きさ
+        /// </summary>
+        internal Size ClientSize => form.ClientSize;
+
         internal Scene Scene
         {
             get { return scene; }

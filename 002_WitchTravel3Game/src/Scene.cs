@@ -88,8 +88,8 @@ namespace WitchTravel3.Game
             {
                 // The scene renders with its own scale transform, so the bitmap takes the window's
                 // scaled size to hold the whole scene.
-                var sizePercent = Config.ConfigData.Instance.DisplaySizePercent;
-                var bmp = new RenderTargetBitmap((int)(Program.WindowWidth * sizePercent), (int)(Program.WindowHeight * sizePercent), 96, 96, PixelFormats.Default);
+                var size = Display.Instance.ClientSize;
+                var bmp = new RenderTargetBitmap(size.Width, size.Height, 96, 96, PixelFormats.Default);
                 var pe = new PngBitmapEncoder();
                 bmp.Render(this);
                 pe.Frames.Add(BitmapFrame.Create(bmp));
